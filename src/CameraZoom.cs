@@ -37,6 +37,11 @@ public class CameraZoom : MonoBehaviour {
                     }
                 }
             }
+            // A zone set to deleteAfter goes once its transition has ended.
+            if (!transition && deleteAfter)
+            {
+                Destroy(this.gameObject);
+            }
         }
     }
 
@@ -48,10 +53,6 @@ public class CameraZoom : MonoBehaviour {
             // out.
             previousSize = Camera.main.orthographicSize;
             transition = true;
-            if (deleteAfter)
-            {
-                Destroy(this.gameObject);
-            }
         }
     }
 }

@@ -146,8 +146,7 @@ public class NewBehaviourScript : MonoBehaviour
         }
 
 
-        // A moveX of zero counts as left, so standing still shows the flipped sprite.
-        if (moveX <= 0)
+        if (moveX < 0)
         {
             spriteRen.flipX = true;
         }
@@ -165,7 +164,7 @@ public class NewBehaviourScript : MonoBehaviour
 
     void OnCollisionEnter2D(Collision2D coll)
     {
-        if (coll.otherCollider.name == "Target (UnityEngine.EdgeCollider2D)")
+        if (coll.otherCollider.ToString() == "Target (UnityEngine.EdgeCollider2D)")
         {
             isFalling = false;
             jumpNum = 2;
@@ -377,6 +376,7 @@ public class NewBehaviourScript : MonoBehaviour
             TextGroup.SetActive(true);
 
             textComp.text = "You have been shown the correct path out of the maze!";
+            arrowGroup.SetActive(true);
 
             // Ends by deactivating arrowGroup after 15 s.
             StartCoroutine(SlowDown("PathPowerUp", 15));

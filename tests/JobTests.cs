@@ -77,4 +77,80 @@ public class JobTests
         Assert.Equal("mainLevel", SceneManager.GetActiveScene().name);
         Assert.NotNull(GameObject.Find("Player"));
     }
+
+    [Fact]
+    public void WalkMovesRunsAndFaces()
+    {
+        var sprite = player.GetComponent<SpriteRenderer>();
+        var anim = player.GetComponent<Animator>();
+        Engine.Press("right");
+        Run(1);
+        Assert.Equal(hero.charSpeed, player.transform.position.x, 3);
+        Assert.Equal((hero.run, true, false), (sprite.sprite, anim.GetBool("playerRun"), sprite.flipX));
+        Engine.Release("right");
+        Run(Frame);
+        Assert.Equal((hero.idle, false, false), (sprite.sprite, anim.GetBool("playerRun"), sprite.flipX));
+        Engine.Press("left");
+        Run(Frame);
+        Assert.True(sprite.flipX);
+    }
+
+    [Fact]
+    public void TwoJumpsComeBackOnLanding()
+    {
+        var body = player.GetComponent<Rigidbody2D>();
+        var ground = new GameObject("Ground").AddComponent<BoxCollider2D>();
+        var feet = GameObject.Find("Target").GetComponent<EdgeCollider2D>();
+        bool Jumps(string key)
+        {
+            body.velocity = Vector2.zero;
+            Tap(key);
+            return body.velocity.y == hero.jumpHeight;
+        }
+        for (int landing = 0; landing < 2; landing++)
+        {
+            Assert.Equal(new[] { true, true, false }, new[] { "up", "w", "space" }.Select(Jumps).ToArray());
+            player.SendMessage("OnCollisionEnter2D", new Collision2D(ground, feet));
+        }
+    }
+
+    [Fact]
+    public void PowerUpsTakeEffectThenWearOff()
+    {
+        var text = hero.TextUI.GetComponent<Text>();
+        var anim = player.GetComponent<Animator>();
+        foreach (var (pickup, message) in new[]
+        {
+            ("SlowWitch", "The Witch has been slowed down!"),
+            ("SpeedUp", "Your speed has increased!"),
+            ("ShowPath", "You have been shown the correct path out of the maze!"),
+        })
+        {
+            Touch(player, GameObject.Find(pickup));
+            Assert.Equal(message, text.text);
+            Assert.Null(GameObject.Find(pickup));
+        }
+        Assert.Equal((4f, 14f, 2f), (hero.targetScript.speed, hero.charSpeed, anim.GetFloat("playerSpeedMult")));
+        Assert.True(hero.TextGroup.activeSelf);
+        Assert.True(hero.arrowGroup.activeSelf);
+        Run(10.1f);
+        Assert.Equal((8f, 10f, 1f), (hero.targetScript.speed, hero.charSpeed, anim.GetFloat("playerSpeedMult")));
+        Assert.False(hero.TextGroup.activeSelf);
+        Assert.True(hero.arrowGroup.activeSelf);
+        Run(5);
+        Assert.False(hero.arrowGroup.activeSelf);
+    }
+
+    [Fact]
+    public void ZoomZoneZoomsForThePlayerThenGoes()
+    {
+        var zone = GameObject.Find("ZoomZone");
+        Touch(hero.witch, zone);
+        Run(1);
+        Assert.Equal(10, Camera.main.orthographicSize);
+        Touch(player, zone);
+        Run(1);
+        Assert.InRange(Camera.main.orthographicSize, 6.4f, 6.5f);
+        Assert.Null(GameObject.Find("ZoomZone"));
+    }
 }
