@@ -86,11 +86,11 @@ public class NewBehaviourScript : MonoBehaviour
             {
                 //Move the cursor back in and set the timescale to 0
                 Cursor.visible = true;
-                // Deactivating the player also stops this Update. Resuming has to come through
-                // resumeTime from the pause menu.
+                // Disabling this script also stops this Update, while its timers wait out the stopped
+                // time. Resuming has to come through resumeTime from the pause menu.
                 Time.timeScale = 0;
                 PauseMenu.SetActive(true);
-                gameObject.SetActive(false);
+                enabled = false;
             }
             //the time scale is stopped then resume the game
             else if (Time.timeScale == 0.0f)
@@ -468,13 +468,13 @@ public class NewBehaviourScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Called from the pause menu. Reactivating the object restarts its Update.
+    /// Called from the pause menu. Enabling the script again restarts its Update.
     /// </summary>
     public void resumeTime()
     {
         Time.timeScale = 1;
         PauseMenu.SetActive(false);
-        gameObject.SetActive(true);
+        enabled = true;
         Cursor.visible = false;
     }
 
@@ -485,6 +485,7 @@ public class NewBehaviourScript : MonoBehaviour
 
     public void restartGame()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("startMenu");
     }
 

@@ -44,9 +44,14 @@ namespace UnityEngine
         public Transform transform { get; }
         public bool activeSelf { get; private set; } = true;
 
+        /// <summary>Deactivating stops the coroutines of the object's behaviours, as in the engine.</summary>
         public void SetActive(bool value)
         {
             activeSelf = value;
+            if (!value)
+            {
+                components.OfType<MonoBehaviour>().ToList().ForEach(b => b.routines.Clear());
+            }
         }
 
         public T AddComponent<T>() where T : Component, new()
@@ -96,13 +101,13 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        class Routine
+        internal class Routine
         {
             public IEnumerator steps;
             public float wait;
         }
 
-        readonly List<Routine> routines = new List<Routine>();
+        internal readonly List<Routine> routines = new List<Routine>();
         internal bool started;
 
         public static void print(object message)
@@ -215,8 +220,9 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// One frame: each enabled MonoBehaviour of an active object gets Start once, then Update,
-        /// then its coroutines advance by the scaled time.
+        /// One frame: each enabled MonoBehaviour of an active object gets Start once, then Update;
+        /// then the coroutines of each behaviour on an active object, enabled or not, advance by the
+        /// scaled time.
         /// </summary>
         public static void Frame(float seconds)
         {
@@ -233,7 +239,7 @@ namespace UnityEngine
             {
                 behaviour.Call("Update");
             }
-            foreach (var behaviour in behaviours.Where(Runs))
+            foreach (var behaviour in behaviours.Where(b => b.gameObject.activeSelf && objects.Contains(b.gameObject)))
             {
                 behaviour.AdvanceRoutines();
             }

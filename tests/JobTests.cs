@@ -203,17 +203,21 @@ public class JobTests
     [Fact]
     public void PauseMenuStopsAndResumes()
     {
+        Touch(player, GameObject.Find("SpeedUp"));
         Tap("escape");
-        Assert.Equal((0f, true, true, false), (Time.timeScale, Cursor.visible, hero.PauseMenu.activeSelf, player.activeSelf));
+        Assert.Equal((0f, true, true, false), (Time.timeScale, Cursor.visible, hero.PauseMenu.activeSelf, hero.enabled));
         player.SendMessage("resumeTime");
-        Assert.Equal((1f, false, false, true), (Time.timeScale, Cursor.visible, hero.PauseMenu.activeSelf, player.activeSelf));
+        Assert.Equal((1f, false, false, true), (Time.timeScale, Cursor.visible, hero.PauseMenu.activeSelf, hero.enabled));
+        Run(10.1f);
+        Assert.Equal(10f, hero.charSpeed);
         Time.timeScale = 0;
         Tap("p");
         Assert.Equal(1f, Time.timeScale);
         player.SendMessage("quit");
         Assert.True(Engine.quitAsked);
+        Tap("escape");
         player.SendMessage("restartGame");
-        Assert.Equal("startMenu", SceneManager.GetActiveScene().name);
+        Assert.Equal(("startMenu", 1f), (SceneManager.GetActiveScene().name, Time.timeScale));
     }
 
     [Fact]
