@@ -457,6 +457,8 @@ public class NewBehaviourScript : MonoBehaviour
         //Set the player back to the checkpoint and the angels back to Zero!
         gameObject.transform.position = new Vector3(checkpointX, checkpointY, -1);
         numLives = 2;
+        heart1.enabled = true;
+        heart2.enabled = true;
         print("I'm Dead");
         // Clears velocity so the fall does not carry into the respawn.
         rb.velocity = 0 * Vector2.right;

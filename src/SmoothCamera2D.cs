@@ -11,7 +11,7 @@ public class SmoothCamera2D : MonoBehaviour {
         // A fixed z of -10 keeps the camera in front of the 2D scene.
         wantedPosition.z = -10;
 
-        transform.position = Vector3.Slerp(
+        transform.position = Vector3.Lerp(
             transform.position,
             wantedPosition,
             FollowSpeed * Time.deltaTime);

@@ -55,7 +55,7 @@ public class witchScript : MonoBehaviour {
         }
     }
 
-    void OnTriggerLeave2d(Collider2D coll)
+    void OnTriggerExit2D(Collider2D coll)
     {
         print("He has left");
         if (coll.gameObject.tag == "Player" && aud.isPlaying)

@@ -67,31 +67,15 @@ namespace UnityEngine
 
         public float magnitude { get { return MathF.Sqrt(x * x + y * y + z * z); } }
 
-        /// <summary>Turns a toward b as directions by t of the angle, and lerps the length.</summary>
-        public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
+        /// <summary>The point t of the way from a to b, t kept within 0 and 1.</summary>
+        public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
         {
-            t = Math.Clamp(t, 0, 1);
-            float lengthA = a.magnitude, lengthB = b.magnitude;
-            if (lengthA == 0 || lengthB == 0)
-            {
-                return a + (b - a) * t;
-            }
-            Vector3 from = a / lengthA, to = b / lengthB;
-            float cos = Math.Clamp(from.x * to.x + from.y * to.y + from.z * to.z, -1, 1);
-            Vector3 across = to - from * cos;
-            if (across.magnitude < 1e-6f)
-            {
-                return a + (b - a) * t;
-            }
-            float angle = MathF.Acos(cos) * t;
-            Vector3 direction = from * MathF.Cos(angle) + across / across.magnitude * MathF.Sin(angle);
-            return direction * (lengthA + (lengthB - lengthA) * t);
+            return a + (b - a) * Math.Clamp(t, 0, 1);
         }
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-        public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 
         public override string ToString()
         {
