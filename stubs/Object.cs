@@ -239,7 +239,7 @@ namespace UnityEngine
             {
                 behaviour.Call("Update");
             }
-            foreach (var behaviour in behaviours.Where(b => b.gameObject.activeSelf && objects.Contains(b.gameObject)))
+            foreach (var behaviour in behaviours.Where(OnActiveObject))
             {
                 behaviour.AdvanceRoutines();
             }
@@ -247,7 +247,12 @@ namespace UnityEngine
 
         static bool Runs(MonoBehaviour behaviour)
         {
-            return behaviour.enabled && behaviour.gameObject.activeSelf && objects.Contains(behaviour.gameObject);
+            return behaviour.enabled && OnActiveObject(behaviour);
+        }
+
+        static bool OnActiveObject(MonoBehaviour behaviour)
+        {
+            return behaviour.gameObject.activeSelf && objects.Contains(behaviour.gameObject);
         }
     }
 }
