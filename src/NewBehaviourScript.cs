@@ -461,7 +461,7 @@ public class NewBehaviourScript : MonoBehaviour
         heart2.enabled = true;
         print("I'm Dead");
         // Clears velocity so the fall does not carry into the respawn.
-        rb.velocity = 0 * Vector2.right;
+        rb.velocity = Vector2.zero;
         rb.angularVelocity = 0;
         //Reset the platform
         targetPlatform.transform.position = new Vector2(880.2f, 32.1029f);
