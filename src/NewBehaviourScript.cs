@@ -175,7 +175,7 @@ public class NewBehaviourScript : MonoBehaviour
         {
             print(coll.otherCollider);
             print("I'm hit!");
-            print("Hit by " + coll.gameObject.name.ToString());
+            print("Hit by " + coll.gameObject.name);
             // Knockback pushes away from the spike's centre as a unit vector times 2500.
             Vector2 difference = rb.transform.position - coll.gameObject.transform.position;
 
@@ -276,7 +276,7 @@ public class NewBehaviourScript : MonoBehaviour
         if (coll.gameObject.tag == "Spikes")
         {
             print("I'm hit!");
-            print("Hit by " + coll.gameObject.name.ToString());
+            print("Hit by " + coll.gameObject.name);
             Vector2 difference = rb.transform.position - coll.gameObject.transform.position;
             print(difference);
             difference.Normalize();
@@ -394,7 +394,7 @@ public class NewBehaviourScript : MonoBehaviour
     IEnumerator SlowDown(string call,float waitTime)
     {
 
-        print("Starting timer now for " + call.ToString() + " seconds.");
+        print("Starting timer now for " + call + " seconds.");
         if (call == "charSpeed")
         {
             //Set the animation speed of the player
