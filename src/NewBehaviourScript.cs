@@ -444,15 +444,15 @@ public class NewBehaviourScript : MonoBehaviour
         // The witch keeps its horizontal gap to the player, measured from the checkpoint. Example:
         // player 100, witch 90, checkpoint 40 puts the witch at 30. Within 5 units it goes 30
         // further back.
-        float subtracting = gameObject.transform.position.x - witch.transform.position.x;
+        float witchGap = gameObject.transform.position.x - witch.transform.position.x;
 
         //Change witch location
         if (Vector2.Distance(witch.transform.position, gameObject.transform.position) > 5f)
         {
-            witch.transform.position = new Vector2(checkpointX - subtracting, checkpointY);
+            witch.transform.position = new Vector2(checkpointX - witchGap, checkpointY);
         } else
         {
-            witch.transform.position = new Vector2(checkpointX - subtracting - 30, checkpointY);
+            witch.transform.position = new Vector2(checkpointX - witchGap - 30, checkpointY);
         }
         //Set the player back to the checkpoint and the angels back to Zero!
         gameObject.transform.position = new Vector3(checkpointX, checkpointY, -1);
